@@ -9,15 +9,21 @@ using Xunit;
 
 namespace EveryFriendIsX.Tests
 {
-    // Each test wakes the plug-in as the engine does and has the game add one companion through the
-    // patched _add. The tests share one friendchoice.txt beside the DLL, so they stay in one class,
-    // which xunit never runs in parallel.
+    // The plug-in is woken once, as the engine does, and each test has the game add one companion
+    // through the patched _add. The tests share one friendchoice.txt beside the DLL, so they stay in
+    // one class, which xunit never runs in parallel.
     public class PluginTests
     {
         private static readonly string ChoicePath = Path.Combine(Path.GetDirectoryName(typeof(Plugin).Assembly.Location), "friendchoice.txt");
         private static readonly FriendDef Companion = new FriendDef { Name = "Companion" };
         private readonly FriendsCollection eligibles = new FriendsCollection();
         private readonly FriendDefLoader loader = SingletonScriptableObject<FriendDefLoader>.I;
+
+        static PluginTests()
+        {
+            // Each Awake stacks another prefix, so the engine's single call is kept.
+            typeof(Plugin).GetMethod("Awake", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(new Plugin(), null);
+        }
 
         public PluginTests()
         {
@@ -36,7 +42,6 @@ namespace EveryFriendIsX.Tests
         [Fact]
         public void AwakePatchesAddUnderGuid()
         {
-            Wake();
             MethodInfo add = typeof(FriendsCollection).GetMethod("_add");
             Assert.Contains(Harmony.GetPatchInfo(add).Prefixes, patch => patch.owner == MyPluginInfo.PLUGIN_GUID);
         }
@@ -98,15 +103,9 @@ namespace EveryFriendIsX.Tests
             {
                 File.WriteAllText(ChoicePath, file);
             }
-            Wake();
             var model = new FriendModel { Def = Companion };
             new FriendsCollection()._add(model, false, default, new FriendsCollection.AddParams_());
             return model.Def;
-        }
-
-        private static void Wake()
-        {
-            typeof(Plugin).GetMethod("Awake", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(new Plugin(), null);
         }
     }
 }
