@@ -6,10 +6,6 @@ using Atomicrops.Game.Data;
 
 namespace EveryFriendIsX
 {
-    using BepInEx;
-    using HarmonyLib;
-    using BepInEx.Logging;
-
     /// <summary>
     /// The GUID doubles as the Harmony instance id below, so it must stay unique among loaded
     /// plugins.
