@@ -101,13 +101,13 @@ namespace EveryFriendIsX
                 case "chickenweed":
                 case "dronerifler":
                 // Patch to change the Def field of the FriendModel to the one the loader returns for the given string
-                FriendDef def2 = FriendDefLoader.Get(choice);
+                FriendDef loaderDef = FriendDefLoader.Get(choice);
                 
 
                 // If we found a matching definition, apply it
-                if (def2 != null)
+                if (loaderDef != null)
                 {
-                    model.Def = def2;
+                    model.Def = loaderDef;
                 }
                 else
                 {
